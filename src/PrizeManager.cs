@@ -179,9 +179,9 @@ public class PrizeManager : MonoBehaviour {
         else if (indexSellPrize < 40) {
             CoinManager.Instance.coins += 7;
         }
-        PrizeCountUpdate();
         Debug.Log(CoinManager.Instance.coins+"   ca  ");
         prizesCount[indexSellPrize]--;
+        PrizeCountUpdate();
         if(prizesCount[indexSellPrize] <= 0) {
             indexSellPrize = -1;
             for (int i = 0; i < prizesPopupSell.Count; i++) {

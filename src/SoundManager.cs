@@ -66,6 +66,7 @@ public class SoundManager : MonoBehaviour {
              Level1.volume = volValue;
         Level2.volume = volValue;
         Level3.volume = volValue;
+        Level4.volume = volValue;
 
 
     }
