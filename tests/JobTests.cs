@@ -149,7 +149,7 @@ public class JobTests : GameTest {
 		Player.Start();
 		Do("click MainGameScreen", "click ShakeMeter");
 		Assert.Equal(0, GUIManager.Instance.shakeMeterSB.barSize);
-		Assert.All(GameObject.FindGameObjectsWithTag("Coin"), c => Assert.NotEqual(Vector3.zero, c.rigidbody.velocity));
+		Assert.All(GameObject.FindGameObjectsWithTag("Coin"), c => Assert.NotEqual(new Vector3(), c.rigidbody.velocity));
 		Assert.NotEqual(0, Camera.main.transform.position.x);
 		Assert.True(Logged("Sound: shakeMeter"));
 		Assert.False(GUIManager.Instance.popups[6].activeSelf);

@@ -5,7 +5,6 @@ namespace UnityEngine {
 	public record struct Vector2(float x, float y);
 
 	public record struct Vector3(float x, float y, float z) {
-		public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
 		public static Vector3 right { get { return new Vector3(1, 0, 0); } }
 		public float this[int i] { get { return i == 0 ? x : i == 1 ? y : z; } }
 
