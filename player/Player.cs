@@ -12,7 +12,7 @@ public static class Player {
 	static List<GameObject> panels, popups;
 	static List<UILabel> labels;
 	static Dictionary<string, UIScrollBar> bars;
-	static Dictionary<string, GameObject> buttons;
+	static Dictionary<string, (GameObject target, GameObject[] on)> buttons;
 	static Camera viewport;
 
 	static GameObject Make(string name, float x = 0, float y = 0, float z = 0, GameObject parent = null) {
@@ -66,10 +66,16 @@ public static class Player {
 		return bars[name] = Make(name, parent: parent).AddComponent<UIScrollBar>();
 	}
 
-	static void Buttons(Component target, string names) {
+	// Buttons whose handlers are on the target's object, pressable only while one of the panels that hold them
+	// is shown; those on no one panel, from every screen.
+	static void Buttons(Component target, string names, params GameObject[] on) {
 		foreach (string b in names.Split(' ')) {
-			buttons[b] = target.gameObject;
+			buttons[b] = (target.gameObject, on);
 		}
+	}
+
+	static bool Pressable(string name) {
+		return buttons.ContainsKey(name) && (buttons[name].on.Length == 0 || buttons[name].on.Any(p => p.activeInHierarchy));
 	}
 
 	// The scene, every component joined as its fields say. The table lies across x and y, seen from the camera
@@ -82,7 +88,7 @@ public static class Player {
 		popups = new List<GameObject>();
 		labels = new List<UILabel>();
 		bars = new Dictionary<string, UIScrollBar>();
-		buttons = new Dictionary<string, GameObject>();
+		buttons = new Dictionary<string, (GameObject, GameObject[])>();
 
 		GameObject cam = Make("Main Camera", 0, 0, -10);
 		cam.tag = "MainCamera";
@@ -139,8 +145,11 @@ public static class Player {
 			popups.Add(g);
 		}
 		gui.popups = popups;
-		Buttons(gui, "ShakeMeter FbLike CoinGet55 CoinGet350 CoinGet850 CoinGet2200 FreeCoins MoreGames SpecialCoins"
-			+ " ShowPopGetCoinsNo ShowPopGetCoinsYes WelcomeContinue MainGameScreen Settings CoinScreen PrizeScreen WelcomeScreen");
+		Buttons(gui, "FbLike MoreGames SpecialCoins MainGameScreen Settings CoinScreen PrizeScreen WelcomeScreen");
+		Buttons(gui, "CoinGet55 CoinGet350 CoinGet850 CoinGet2200 FreeCoins", gui.coinShopMenu);
+		Buttons(gui, "ShowPopGetCoinsNo ShowPopGetCoinsYes", gui.popUpGetMoreCoins);
+		Buttons(gui, "ShakeMeter", gui.gameHUD);
+		Buttons(gui, "WelcomeContinue", gui.welcomeMenu);
 
 		List<GameObject> spawns = new List<GameObject> { Make("Spawn1", -2, 2.5f), Make("Spawn2", 0, 2.5f), Make("Spawn3", 2, 2.5f) };
 		CoinManager coins = Make("CoinManager").AddComponent<CoinManager>();
@@ -163,12 +172,13 @@ public static class Player {
 			prizes.prizes.Add(Body(Engine.Prefab("Prize" + i), "p" + i, 0.8f));
 			prizes.prizesCount.Add(0);
 			prizes.prizesCountLabel.Add(Label("p" + i + "Count", gui.prizeMenu));
-			Buttons(prizes, "p" + i + "GC");
+			Buttons(prizes, "p" + i + "GC", gui.prizeMenu);
 		}
 		for (int i = 0; i < 10; i++) {
 			prizes.prizesPopupSell.Add(Panel("SellPopup" + i, gui.prizeMenu));
 		}
-		Buttons(prizes, "SellPrizeSell SellPrizeClose TestPrize");
+		Buttons(prizes, "SellPrizeSell SellPrizeClose", prizes.prizesPopupSell.ToArray());
+		Buttons(prizes, "TestPrize");
 
 		GameObject pusher = Box("Pusher", 0, 5, 0, 9, 4, 19);
 		Pusher push = pusher.AddComponent<Pusher>();
@@ -205,7 +215,7 @@ public static class Player {
 		return float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out f);
 	}
 
-	// One typed command; a wrong one says so and changes nothing.
+	// One typed command; a wrong one, or one on a control not shown, says so and changes nothing.
 	public static bool Do(string line) {
 		string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 		float a, b;
@@ -213,16 +223,22 @@ public static class Player {
 			Engine.Click(a, b);
 			Engine.Frame();
 		}
-		else if (w.Length == 2 && w[0] == "click" && buttons.ContainsKey(w[1])) {
-			buttons[w[1]].SendMessage(w[1]);
+		else if (w.Length == 2 && w[0] == "click" && Pressable(w[1])) {
+			buttons[w[1]].target.SendMessage(w[1]);
 			Engine.Frame();
 		}
-		else if (w.Length == 3 && w[0] == "drag" && bars.ContainsKey(w[1]) && Number(w[2], out a)) {
+		else if (w.Length == 3 && w[0] == "drag" && bars.ContainsKey(w[1]) && bars[w[1]].gameObject.activeInHierarchy
+			&& Number(w[2], out a)) {
 			bars[w[1]].scrollValue = a;
 			Engine.Frame();
 		}
 		else if (w.Length == 2 && w[0] == "wait" && Number(w[1], out a) && a >= 0) {
 			Engine.Run(a);
+		}
+		else if (w.Length == 2 && w[0] == "click" && buttons.ContainsKey(w[1])
+			|| w.Length == 3 && w[0] == "drag" && bars.ContainsKey(w[1]) && Number(w[2], out a)) {
+			Console.WriteLine("Not on the screen shown: " + line);
+			return false;
 		}
 		else {
 			Console.WriteLine("Unknown command or name: " + line);

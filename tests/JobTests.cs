@@ -37,12 +37,16 @@ public class JobTests : GameTest {
 		Player.Start();
 		foreach (var (button, panel) in new[] { ("WelcomeContinue", "CoinShopMenu"), ("MainGameScreen", "GameHUD"),
 			("Settings", "SettingsMenu"), ("CoinScreen", "CoinShopMenu"), ("PrizeScreen", "PrizeMenu"),
-			("WelcomeScreen", "WelcomeMenu"), ("SpecialCoins", "SpecialCoins"), ("ShowPopGetCoinsYes", "CoinShopMenu") }) {
+			("WelcomeScreen", "WelcomeMenu"), ("SpecialCoins", "SpecialCoins") }) {
 			Do("click " + button);
 			Assert.True(Shown(panel), button);
 		}
-		Do("click MainGameScreen", "click ShowPopGetCoinsNo");
+		CoinManager.Instance.coins = 0;
+		Do("click MainGameScreen", "tap 400 450", "click ShowPopGetCoinsNo");
 		Assert.True(Shown("GameHUD"));
+		Assert.False(Shown("PopUpGetMoreCoins"));
+		Do("tap 400 450", "click ShowPopGetCoinsYes");
+		Assert.True(Shown("CoinShopMenu"));
 		Do("click CoinScreen");
 		Assert.False(Logged("Ad: interstitial at store_open"));
 		Do("wait 1");
@@ -175,7 +179,7 @@ public class JobTests : GameTest {
 	[Fact]
 	public void SaveAndLoadBringsTheGameBack() {
 		Player.Start();
-		Do("click MainGameScreen", "click TestPrize", "click TestCoinWall", "drag VolumeSlider 0.3", "tap 400 450");
+		Do("click Settings", "drag VolumeSlider 0.3", "click MainGameScreen", "click TestPrize", "click TestCoinWall", "tap 400 450");
 		PrizeManager.Instance.prizesCount[5] = 2;
 		GameManager.Instance.level = 3;
 		GameManager.Instance.coinsToNextLevel = 56;
@@ -214,7 +218,7 @@ public class JobTests : GameTest {
 	[Fact]
 	public void BuyingCoinsFailsUnpaidAndOnlyACompletedPurchasePays() {
 		Player.Start();
-		Do("click CoinGet55");
+		Do("click CoinScreen", "click CoinGet55");
 		Assert.True(Logged("Purchase failed: " + Unibiller.AllPurchasableItems[0].Id));
 		Assert.Equal(40, Coins);
 		Unibiller.Purchased(Unibiller.AllPurchasableItems[3]);

@@ -111,6 +111,22 @@ public class RuleTests : GameTest {
 	}
 
 	[Fact]
+	public void AControlOnAHiddenPanelCanNotBeUsed() {
+		Player.Start();
+		PrizeManager.Instance.prizesCount[2] = 1;
+		Do("click PrizeScreen", "click p3GC", "click SellPrizeSell");
+		Assert.Equal(44, Coins);
+		Assert.False(Player.Do("click SellPrizeSell"));
+		Assert.Equal(44, Coins);
+		Assert.False(Logged("Error:"));
+		Assert.False(Player.Do("click CoinGet55"));
+		Assert.False(Logged("Purchase failed"));
+		Assert.False(Player.Do("drag VolumeSlider 0"));
+		Assert.NotEqual(0, Find<SoundManager>().vol.scrollValue);
+		Assert.True(Logged("Not on the screen shown: click SellPrizeSell"));
+	}
+
+	[Fact]
 	public void StartingCoinsComeBackWhenNoPlainCoinWasSaved() {
 		Player.Start();
 		foreach (GameObject coin in GameObject.FindGameObjectsWithTag("Coin")) {
