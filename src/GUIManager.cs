@@ -410,6 +410,7 @@ public class GUIManager : MonoBehaviour {
 			prizeMenu.SetActive(true);
 			gameHUD.SetActive(false);
 			
+			specialCoins.SetActive(false);
 		}else if(GameManager.Instance.mainstate == GameManager.MainStates.GAME){
 			coinsGameLabel.text = CoinManager.Instance.coins.ToString();
 			coinsSpawnTimeRemLabel.text = CoinManager.Instance.coinSpawnTimerRem.ToString();
@@ -421,6 +422,8 @@ public class GUIManager : MonoBehaviour {
 			gameoverMenu.SetActive(false);
 			prizeMenu.SetActive(false);
 			gameHUD.SetActive(true);
+			
+			specialCoins.SetActive(false);
 		}else if(GameManager.Instance.mainstate == GameManager.MainStates.SETTINGS){
 			welcomeMenu.SetActive(false);
 			levelMenu.SetActive(false);

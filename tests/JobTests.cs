@@ -35,11 +35,12 @@ public class JobTests : GameTest {
 	[Fact]
 	public void ScreenButtonsShowTheirPanels() {
 		Player.Start();
-		foreach (var (button, panel) in new[] { ("WelcomeContinue", "CoinShopMenu"), ("MainGameScreen", "GameHUD"),
-			("Settings", "SettingsMenu"), ("CoinScreen", "CoinShopMenu"), ("PrizeScreen", "PrizeMenu"),
-			("WelcomeScreen", "WelcomeMenu"), ("SpecialCoins", "SpecialCoins") }) {
+		foreach (var (button, panel) in new[] { ("WelcomeContinue", "CoinShopMenu"), ("Settings", "SettingsMenu"),
+			("CoinScreen", "CoinShopMenu"), ("WelcomeScreen", "WelcomeMenu"), ("SpecialCoins", "SpecialCoins"),
+			("PrizeScreen", "PrizeMenu"), ("SpecialCoins", "SpecialCoins"), ("MainGameScreen", "GameHUD") }) {
 			Do("click " + button);
 			Assert.True(Shown(panel), button);
+			Assert.Equal(panel == "SpecialCoins", Shown("SpecialCoins"));
 		}
 		CoinManager.Instance.coins = 0;
 		Do("click MainGameScreen", "tap 400 450", "click ShowPopGetCoinsNo");
