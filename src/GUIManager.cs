@@ -39,7 +39,7 @@ public class GUIManager : MonoBehaviour {
 	public UIScrollBar shakeMeterSB;
 	public float cameraShakeMeterTime;
 	private float cameraMoveSMTime;
-	private float tempBarSize;
+	private float shakeBarSize;
 	public float forceSM;
 	public UILabel levelLabel;
 	public UIScrollBar levelMeterSB;
@@ -94,7 +94,7 @@ public class GUIManager : MonoBehaviour {
 		}
 		cameraMoveSMTime = cameraShakeMeterTime;
 		// The fill is saved before it is reset, so the camera sway in Update keeps this strength.
-		tempBarSize = shakeMeterSB.barSize;
+		shakeBarSize = shakeMeterSB.barSize;
 		Shake (CoinManager.Instance.tagCoin);
 		Shake (CoinManager.Instance.tagCoinPrize);
 		Shake (CoinManager.Instance.tagCoinShower);
@@ -341,9 +341,9 @@ public class GUIManager : MonoBehaviour {
 			// First quarter of the time sways right, the middle half sways left, the last quarter
 			// eases back. Each shift is half a unit times the saved fill.
 			if(cameraMoveSMTime > cameraShakeMeterTime*0.75f){
-				Camera.main.transform.position = Vector3.Lerp(Camera.main.transform.position,mainCamPos + Vector3.right/2*tempBarSize,0.5f);
+				Camera.main.transform.position = Vector3.Lerp(Camera.main.transform.position,mainCamPos + Vector3.right/2*shakeBarSize,0.5f);
 			}else if(cameraMoveSMTime > cameraShakeMeterTime*0.25f){
-				Camera.main.transform.position = Vector3.Lerp(Camera.main.transform.position,mainCamPos - Vector3.right/2*tempBarSize,0.5f);
+				Camera.main.transform.position = Vector3.Lerp(Camera.main.transform.position,mainCamPos - Vector3.right/2*shakeBarSize,0.5f);
 			}else if(cameraMoveSMTime > 0){
 				Camera.main.transform.position = Vector3.Lerp(Camera.main.transform.position,mainCamPos,0.5f);
 			}

@@ -149,13 +149,13 @@ public class PrizeManager : MonoBehaviour {
     private int indexSellPrize = -1;
 
     public void SellPrizePopup(int ind) {
-        int tmp = ind / 4;
+        int popupIndex = ind / 4;
         indexSellPrize = ind;
-        Debug.Log(indexSellPrize+"   cb  "+tmp);
+        Debug.Log(indexSellPrize+"   cb  "+popupIndex);
         for(int i=0;i< prizesPopupSell.Count;i++) {
             prizesPopupSell[i].SetActive(false);
         }
-        prizesPopupSell[tmp].SetActive(true);
+        prizesPopupSell[popupIndex].SetActive(true);
         PrizeCountUpdate();
     }
 

@@ -26,7 +26,7 @@ public class Walls : MonoBehaviour {
 	
 	}
 
-    bool flag = false;
+    bool lowering = false;
 	
     public void BringWall() {
         SoundManager.Instance.WallRaise();
@@ -42,15 +42,15 @@ public class Walls : MonoBehaviour {
                 transform.position = Vector3.Lerp(transform.position, abovePoint.transform.position, 0.01f);
             }
             if(Time.time - startTime > toatlTime) {
-                if(!flag)
+                if(!lowering)
                     SoundManager.Instance.WallRaise();
-                flag = true;
+                lowering = true;
                 transform.position = Vector3.Lerp(transform.position, belowPoint.transform.position, 0.01f);
                 
             }
            if(Time.time - startTime > toatlTime+wallMoveTime) {
                 wallUp = false;
-                flag = false;
+                lowering = false;
             }
         }
 	}
