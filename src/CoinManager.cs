@@ -44,10 +44,8 @@ public class CoinManager : MonoBehaviour {
 		nextBonusCoinTimeRemaining = coinRandomTimes[UnityEngine.Random.Range(0,coinRandomTimes.Length)];
 
 		if(PlayerPrefs.HasKey(Preferences.Instance.coinofflineTimeString)){
-			DateTime now = DateTime.Now;
-			long temp = Convert.ToInt64(PlayerPrefs.GetString(Preferences.Instance.coinofflineTimeString));
-			DateTime oldDate = DateTime.FromBinary(temp);
-			TimeSpan difference = now.Subtract(oldDate);
+			DateTime oldDate = DateTime.FromBinary(Convert.ToInt64(PlayerPrefs.GetString(Preferences.Instance.coinofflineTimeString)));
+			TimeSpan difference = DateTime.Now.Subtract(oldDate);
 			// One coin per CoinSpawnTimerOffline seconds away. 540 s is 9 minutes, so 50 minutes
 			// gives 5 coins, then capped at coinRegenLimit.
 			bonusCoins = (int)(difference.TotalMinutes/ (CoinSpawnTimerOffline / 60));

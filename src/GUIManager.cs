@@ -43,7 +43,6 @@ public class GUIManager : MonoBehaviour {
 	public float forceSM;
 	public UILabel levelLabel;
 	public UIScrollBar levelMeterSB;
-	private float templevelBarSize;
 	public GameObject FreeCoinsLabel;
 	
 	//getters for singletons
@@ -75,15 +74,12 @@ public class GUIManager : MonoBehaviour {
 	}
 	
 	void Shake(string tg){
-		int i = 0;
 		if(GameObject.FindGameObjectsWithTag(tg).Length > 0){
 			foreach(GameObject cg in GameObject.FindGameObjectsWithTag(tg)){
 				// Push strength scales with the meter fill, so an empty meter adds no force. The z
 				// range of -1.5 to 0.5 leans the push toward negative z.
 				cg.rigidbody.AddForce(new Vector3(Random.Range(-1f,1f),0,Random.Range(-1.5f,0.5f))*forceSM*shakeMeterSB.barSize);
-				i++;
 			}
-			i = 0;
 		}
 	}
 	
@@ -285,14 +281,14 @@ public class GUIManager : MonoBehaviour {
 		}
 		
 		// Fill ratio gained/needed; it can pass 1 for the one frame before the level-up resets it.
-		levelMeterSB.barSize = (float)GameManager.Instance.totalCoinsGainedForLevel/(float)GameManager.Instance.coinsToNextLevel;
+		levelMeterSB.barSize = (float)GameManager.Instance.totalCoinsGainedForLevel/GameManager.Instance.coinsToNextLevel;
 		if(GameManager.Instance.totalCoinsGainedForLevel >= GameManager.Instance.coinsToNextLevel){
 			Debug.Log ("Level up!!" + GameManager.Instance.coinsToNextLevel + "GameManager.Instance.totalCoinsGainedForLevel :" + GameManager.Instance.totalCoinsGainedForLevel);
 			SoundManager.Instance.LevelUp();
 			GameManager.Instance.totalCoinsGainedForLevel = 0;
 			GameManager.Instance.level++;
 			// The threshold grows 1.5x, truncated: 100 gives 150, then 225, then 337.
-			GameManager.Instance.coinsToNextLevel = (int)((float)GameManager.Instance.coinsToNextLevel*1.5f);
+			GameManager.Instance.coinsToNextLevel = (int)(GameManager.Instance.coinsToNextLevel*1.5f);
 			// The int overload excludes the maximum, so this gives 1 to 4 and each bonus has an
 			// even chance.
 			int random = Random.Range(1,5);

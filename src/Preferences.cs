@@ -15,8 +15,6 @@ public class Preferences : MonoBehaviour
 
 	public bool deleteAll; 
 
-    double offtime;
-
     public bool gameENd;
 	// Use this for initialization
 	void Awake()
