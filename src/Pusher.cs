@@ -21,7 +21,7 @@ public class Pusher : MonoBehaviour {
 	void Update () {
 		if(forward ){
 			this.transform.position = Vector3.Lerp(this.transform.position, EndPoint.transform.position, 0.025f);
-		   if(Time.time - startTime >= 1.500	)
+		   if(Time.time - startTime >= 1.5)
 		   {
 				forward = false;
 				startTime = Time.time;
@@ -29,7 +29,7 @@ public class Pusher : MonoBehaviour {
 		}
 		else{
 			this.transform.position = Vector3.Lerp(this.transform.position, startPoint.transform.position,  0.025f);
-		   if(Time.time - startTime >=1.5	)
+		   if(Time.time - startTime >= 1.5)
 		   {
 				forward = true;
 				startTime = Time.time;
