@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// One test a job of ../shared/JOBS.md, each from the player's start.
+// One test for each thing the player does, each from the player's start.
 public class JobTests : GameTest {
 	[Fact]
 	public void StartShowsTheWelcomePanelWithTheFirstRunValues() {
